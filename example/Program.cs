@@ -100,7 +100,7 @@ public static class Program
 			case "net":
 				Application.internetReachability = a[1] == "off" ? NetworkReachability.NotReachable : NetworkReachability.ReachableViaLocalAreaNetwork;
 				break;
-			case "show": Show(GameObject.Find(a[1])); break;
+			case "show": Show(GameObject.Find(string.Join(" ", a.Skip(1)))); break;
 			case "objects":
 				foreach (var g in Engine.Live().GroupBy(g => g.name).OrderBy(g => g.Key, StringComparer.Ordinal))
 					Console.WriteLine(g.Count() > 1 ? $"{g.Key} ×{g.Count()}" : g.Key);

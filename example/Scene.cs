@@ -11,7 +11,7 @@ using UnityEngine.UI;
 /// </summary>
 public static class Scene
 {
-	public const int UI层 = 5, 飞机层 = 8, 触摸层 = 9, 边界层 = 10, 子弹层 = 11, 烟花层 = 12;
+	public const int UI层 = 5, 飞机层 = 8, 触摸层 = 2, 边界层 = 10, 子弹层 = 11, 烟花层 = 12;
 	public static string 连接参数 => Environment.GetEnvironmentVariable("GAME_DB")
 		?? "Server=127.0.0.1;Port=3306;Database=game;Uid=game;Pwd=game;SslMode=Disabled;CharSet=utf8mb4";
 
@@ -99,17 +99,21 @@ public static class Scene
 	{
 		名字.Clear();
 		全部.Clear();
-		foreach (var l in new[] { UI层, 触摸层, 边界层, 子弹层 }) Physics2D.IgnoreLayerCollision(飞机层, l);
-		for (int l = 0; l < 32; l++) if (l != UI层) Physics2D.IgnoreLayerCollision(触摸层, l);
-		Physics2D.IgnoreLayerCollision(子弹层, UI层);
+		// Buttons meet only the tap marks; the plane meets neither, nor the boundaries or its own shots.
+		for (int l = 0; l < 32; l++)
+		{
+			Physics2D.IgnoreLayerCollision(UI层, l, l != 触摸层);
+			Physics2D.IgnoreLayerCollision(触摸层, l, l != UI层);
+		}
+		Physics2D.IgnoreLayerCollision(飞机层, 边界层);
+		Physics2D.IgnoreLayerCollision(飞机层, 子弹层);
 		Physics2D.IgnoreLayerCollision(烟花层, 烟花层);
 
 		// Sounds and marks that the scripts only instantiate.
-		foreach (var n in "按钮声 冷却完毕音 爆炸声 吸收技能声音 小圆点 雷达1 雷达2 黑色图片 游戏测试 设置对话框 广告 子弹 僚机子弹1 僚机子弹2".Split(' '))
+		foreach (var n in "按钮声 冷却完毕音 爆炸声 吸收技能声音 小圆点 雷达1 雷达2 黑色图片 游戏测试 设置对话框 广告".Split(' '))
 			Plain(n);
-		名字["子弹"].As<GameObject>().layer = 子弹层;
-		名字["僚机子弹1"].As<GameObject>().layer = 子弹层;
-		名字["僚机子弹2"].As<GameObject>().layer = 子弹层;
+		foreach (var n in "子弹1 子弹2 子弹3 僚机子弹1 僚机子弹2".Split(' '))
+			Plain(n).layer = 子弹层;
 		foreach (var n in new[] { "爆炸1", "爆炸2", "爆炸3", "箭头红", "箭头绿" }) 名字[n] = Blank(n);
 
 		var 触摸点 = Plain("触摸点");
@@ -330,9 +334,9 @@ public static class Scene
 		foreach (var (n, x, y, 角) in new[] { ("", 0, 60, 0), ("_1", -25, 40, 0), ("_2", 25, 40, 0) })
 		{
 			名字["GunWeapon" + n] = Obj("GunWeapon" + n, 飞机, x, y);
-			Add<GunWeapon>(名字["GunWeapon" + n].As<GameObject>());
+			Add<GunWeapon>(名字["GunWeapon" + n].As<GameObject>()).子弹 = 名字["子弹1"];
 			名字["加特林子弹" + n] = Obj("加特林子弹" + n, 飞机, x, y);
-			Add<加特林子弹>(名字["加特林子弹" + n].As<GameObject>());
+			Add<加特林子弹>(名字["加特林子弹" + n].As<GameObject>()).子弹 = 名字["子弹3"];
 		}
 		名字["发射子弹中"] = Obj("发射子弹中", 飞机, 0, 60);
 		Add<发射子弹中>(名字["发射子弹中"].As<GameObject>());
@@ -340,6 +344,7 @@ public static class Scene
 		Add<发射子弹左>(名字["发射子弹左"].As<GameObject>()).transform.Rotate(0, 0, 15);
 		名字["发射子弹右"] = Obj("发射子弹右", 飞机, 25, 40);
 		Add<发射子弹右>(名字["发射子弹右"].As<GameObject>()).transform.Rotate(0, 0, -15);
+		名字["子弹"] = 名字["子弹2"];
 		foreach (var (n, 左) in new[] { ("僚机1", true), ("僚机2", false) })
 		{
 			var g = Obj(n, 飞机, 左 ? -100 : 100, -300);

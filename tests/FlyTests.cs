@@ -33,4 +33,38 @@ public class FlyTests
 		Run("key W 20");
 		Assert.Equal(y, At("飞机").y);
 	}
+
+	[Fact]
+	public void Touch_drag_waits_ten_ticks_is_speed_capped_and_keeps_the_hand_offset()
+	{
+		New();
+		Run("test-mode");
+		Run("frames 20");
+		var start = At("飞机");
+		Run("touch 0 0 6");
+		Assert.Equal(start, At("飞机"));
+		Run("touch 0 0 10");
+		float step = At("飞机").y - start.y;
+		Assert.InRange(step, 1, 2 * 20 * 10);
+		Run("touch 0 0 60");
+		Assert.Equal(new Vector3(60, 120, 0), At("飞机"));
+
+		PlayerPrefs.SetInt("左手操作", 1);
+		Run("hand");
+		Run("touch 0 0 60");
+		Assert.Equal(new Vector3(-60, 120, 0), At("飞机"));
+	}
+
+	[Fact]
+	public void Space_enables_mouse_drag_and_a_click_leaves_a_tap_mark()
+	{
+		New();
+		Play();
+		Run("hold 100 100 30");
+		Assert.Equal(-468, At("飞机").y);
+		Assert.Equal(new Vector3(100, 100, 0), At("触摸点(Clone)"));
+		Run("key Space 1");
+		Run("hold 100 100 60");
+		Assert.Equal(new Vector3(100, 100, 0), At("飞机"));
+	}
 }

@@ -17,13 +17,13 @@ namespace UnityEngine
     {
         static HashSet<KeyCode> keys = new HashSet<KeyCode>(), held = new HashSet<KeyCode>(), lastHeld = new HashSet<KeyCode>();
         static Vector2[] setTouches = Array.Empty<Vector2>(), touches = Array.Empty<Vector2>();
-        static Vector3 setMouse;
+        static Vector2 setMouse;
         static bool setButton, button, lastButton;
 
         /// <summary>Host: the keys held from the next frame on.</summary>
         public static void SetKeys(params KeyCode[] down) => keys = new HashSet<KeyCode>(down);
         /// <summary>Host: the mouse in screen points and whether the left button is held.</summary>
-        public static void SetMouse(Vector3 position, bool buttonHeld) { setMouse = position; setButton = buttonHeld; }
+        public static void SetMouse(Vector2 position, bool buttonHeld) { setMouse = position; setButton = buttonHeld; }
         /// <summary>Host: the fingers on the screen, in screen points.</summary>
         public static void SetTouches(params Vector2[] points) => setTouches = points;
 
@@ -31,7 +31,8 @@ namespace UnityEngine
         {
             keys.Clear(); held.Clear(); lastHeld.Clear();
             setTouches = touches = Array.Empty<Vector2>();
-            setMouse = mousePosition = default;
+            setMouse = default;
+            mousePosition = default;
             setButton = button = lastButton = false;
         }
 

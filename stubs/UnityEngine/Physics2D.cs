@@ -109,14 +109,14 @@ namespace UnityEngine
             return new RaycastHit2D { collider = best };
         }
 
-        /// <summary>The pointer went down: the nearest collider under it (smallest z, the newest on a tie)
-        /// gets OnMouseDown.</summary>
+        /// <summary>The pointer went down: the nearest collider under it (smallest z, the newest on a tie),
+        /// leaving out layer 2 (Ignore Raycast) as Unity does, gets OnMouseDown.</summary>
         internal static void MouseDown()
         {
             var camera = Engine.Live().Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => !(c is null));
             if (camera is null) return;
             var point = camera.ScreenToWorldPoint(Input.mousePosition);
-            var hit = Colliders().Where(c => c.Gap(point) == 0)
+            var hit = Colliders().Where(c => c.gameObject.layer != 2 && c.Gap(point) == 0)
                 .OrderBy(c => c.transform.position.z).ThenByDescending(c => c.gameObject.id).FirstOrDefault();
             if (hit is null) return;
             foreach (var s in hit.gameObject.components.OfType<MonoBehaviour>().ToList()) Engine.Send(s, "OnMouseDown");
