@@ -89,7 +89,10 @@ public static class Program
 				break;
 			case "text": Script<Text>(a[1]).text = string.Join(" ", a.Skip(2)); break;
 			case "login": Script<连接数据库>("连接数据库").登录后(a[1], a[2], a[3], a[4]); break;
-			case "page": Script<全国排行榜>("排行榜(Clone)").翻页(a[1]); break;
+			case "page":
+				Script<全国排行榜>("排行榜(Clone)").翻页(a[1]);
+				Frames(1);
+				break;
 			case "test-mode": Script<PlaneMove>("飞机").设置测试(); break;
 			case "hand": Script<PlaneMove>("飞机").操作模式切换(); break;
 			case "bounds":

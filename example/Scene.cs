@@ -155,9 +155,9 @@ public static class Scene
 			var d = Add<付款界面>(p);
 			d.类型 = 类型;
 			d.图片 = Art(p);
-			d.问号 = Art(Obj("问号", p));
+			d.问号 = 类型 == 2 ? null : Art(Obj("问号", p));
 			d.文字 = Label(Obj("文字", p), "");
-			d.僚机解锁 = Label(Obj("僚机解锁", p), "解锁僚机");
+			d.僚机解锁 = 类型 == 1 ? Label(Obj("僚机解锁", p), "解锁僚机") : null;
 			d.活动内容 = Label(Obj("活动内容", p), "");
 			d.确认付款 = Add<确认付款>(Obj("确认付款", p));
 		}
