@@ -33,10 +33,16 @@ public static class Program
 
 	static T Script<T>(string name) => GameObject.Find(name).GetComponent<T>();
 
-	public static void Main()
+	/// <summary>Arguments: an optional screen size W H (720 1280 when left out).</summary>
+	public static void Main(string[] args)
 	{
 		Console.OutputEncoding = System.Text.Encoding.UTF8;
 		Engine.Reset();
+		if (args.Length == 2)
+		{
+			UnityEngine.Screen.SetResolution(int.Parse(args[0]), int.Parse(args[1]), true, 60);
+			Engine.Frame();
+		}
 		Scene.Build();
 		Frames(1);
 		Console.WriteLine("Scene built. Commands: frames, key, click, hold, touch, spawn, text, login, page, test-mode, hand, bounds, tutorial, net, show, objects, prefs.");

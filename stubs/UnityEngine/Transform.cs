@@ -33,7 +33,7 @@ namespace UnityEngine
             localScale = newParent is null ? scale : Vector3.Unscale(scale, newParent.lossyScale);
         }
 
-        /// <summary>Host: puts a new child under this transform with the given local values.</summary>
+        /// <summary>Puts a new child under this transform, keeping its local values (for Instantiate).</summary>
         internal void Adopt(Transform child)
         {
             child.parentTransform = this;
