@@ -331,7 +331,7 @@ public static class Scene
 		var 罩 = Obj("保护罩", 飞机);
 		Add<保护罩>(罩).贴图 = Art(罩);
 		名字["保护罩"] = 罩;
-		foreach (var (n, x, y, 角) in new[] { ("", 0, 60, 0), ("_1", -25, 40, 0), ("_2", 25, 40, 0) })
+		foreach (var (n, x, y) in new[] { ("", 0, 60), ("_1", -25, 40), ("_2", 25, 40) })
 		{
 			名字["GunWeapon" + n] = Obj("GunWeapon" + n, 飞机, x, y);
 			Add<GunWeapon>(名字["GunWeapon" + n].As<GameObject>()).子弹 = 名字["子弹1"];
@@ -366,9 +366,9 @@ public static class Scene
 			Add<ParticleSystem>(粒子).emitting = false;
 			(名字["弹种" + i], 名字[$"弹种{i}_Image"], 名字[$"弹种{i}_文字"], 名字[$"弹种{i}_文字_外发光"], 名字["粒子系统" + i]) = (b, b, 文字, 外发光, 粒子);
 		}
-		Link(Add<切换弹种1>(名字["弹种1"].As<GameObject>()), Own(("Image", 名字["弹种1"]), ("文字", 名字["弹种1_文字"]), ("文字_外发光", 名字["弹种1_文字_外发光"])));
-		Link(Add<切换弹种2>(名字["弹种2"].As<GameObject>()), Own(("Image", 名字["弹种2"]), ("文字", 名字["弹种2_文字"]), ("文字_外发光", 名字["弹种2_文字_外发光"])));
-		Link(Add<切换弹种3>(名字["弹种3"].As<GameObject>()), Own(("Image", 名字["弹种3"]), ("文字", 名字["弹种3_文字"]), ("文字_外发光", 名字["弹种3_文字_外发光"])));
+		Component[] 切换弹种 = { Add<切换弹种1>(名字["弹种1"].As<GameObject>()), Add<切换弹种2>(名字["弹种2"].As<GameObject>()), Add<切换弹种3>(名字["弹种3"].As<GameObject>()) };
+		for (int i = 1; i <= 3; i++)
+			Link(切换弹种[i - 1], Own(("Image", 名字["弹种" + i]), ("文字", 名字[$"弹种{i}_文字"]), ("文字_外发光", 名字[$"弹种{i}_文字_外发光"])));
 
 		var 僚机按钮 = Obj("僚机按钮", null, 290, -480);
 		僚机按钮.layer = UI层;
