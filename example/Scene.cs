@@ -66,6 +66,12 @@ public static class Scene
 		b.size = new Vector2(w, h);
 		return b;
 	}
+	/// <summary>A box on the UI layer, which meets only the tap marks: buttons and dialogs.</summary>
+	static BoxCollider2D Button(GameObject g, float w, float h)
+	{
+		g.layer = UI层;
+		return Box(g, w, h);
+	}
 	static AudioSource Audio(GameObject g)
 	{
 		var a = g.AddComponent<AudioSource>();
@@ -75,7 +81,7 @@ public static class Scene
 	static Sprite[] 数字 = Enumerable.Range(0, 10).Select(i => Blank("数字" + i)).ToArray();
 	static (Transform[], SpriteRenderer[]) Digits(GameObject owner)
 	{
-		var slots = Enumerable.Range(0, 8).Select(i => Obj("数字" + i, owner)).ToArray();
+		var slots = Enumerable.Range(0, 8).Select(i => Obj(owner.name + "_数字" + i, owner)).ToArray();
 		return (slots.Select(s => s.transform).ToArray(), slots.Select(s => Art(s)).ToArray());
 	}
 
@@ -151,12 +157,12 @@ public static class Scene
 		{
 			var p = Prefab(n);
 			p.transform.localPosition = new Vector3(0, 0, -20);
-			Box(p, 600, 800);
+			Button(p, 600, 800);
 			var d = Add<付款界面>(p);
 			d.类型 = 类型;
 			d.图片 = Art(p);
 			d.问号 = 类型 == 2 ? null : Art(Obj("问号", p));
-			d.文字 = Label(Obj("文字", p), "");
+			d.文字 = Label(Obj(n + "_文字", p), "");
 			d.僚机解锁 = 类型 == 1 ? Label(Obj("僚机解锁", p), "解锁僚机") : null;
 			d.活动内容 = Label(Obj("活动内容", p), "");
 			d.确认付款 = Add<确认付款>(Obj("确认付款", p));
@@ -167,22 +173,22 @@ public static class Scene
 		{
 			var p = Prefab(n);
 			p.transform.localPosition = new Vector3(0, 0, -20);
-			Box(p, 500, 300);
+			Button(p, 500, 300);
 			Art(p);
 			Add<取消重新开始>(p).类型 = 类型;
 		}
 		var 退出 = Prefab("退出游戏对话框");
 		退出.transform.localPosition = new Vector3(0, 0, -20);
-		Box(退出, 500, 300);
+		Button(退出, 500, 300);
 		Art(退出);
 		Add<取消退出游戏>(退出);
 
 		var 说明 = Prefab("僚机使用说明");
 		说明.transform.localPosition = new Vector3(0, 0, -20);
-		Box(说明, 600, 800);
+		Button(说明, 600, 800);
 		var 说明界面 = Add<游戏说明界面>(说明);
 		说明界面.贴图 = Art(说明);
-		说明界面.文字 = Label(Obj("文字", 说明), "按住僚机按钮蓄力，召唤僚机助战");
+		说明界面.文字 = Label(Obj("说明文字", 说明), "按住僚机按钮蓄力，召唤僚机助战");
 
 		Add<破记录显示>(Prefab("破记录显示")).gameObject.AddComponent<Text>().text = "新纪录！";
 
@@ -198,7 +204,7 @@ public static class Scene
 		var 结束信息 = Obj("Game Over", gameOver, 0, 200);
 		Add<游戏结束显示信息>(结束信息).文本 = Label(结束信息, "");
 		var 复活 = Obj("复活按钮", gameOver, 0, -100);
-		Box(复活, 120, 120);
+		Button(复活, 120, 120);
 		Art(复活);
 		var 复活脚本 = Add<复活按钮>(复活);
 		复活脚本.位置 = 复活.transform;
@@ -235,7 +241,7 @@ public static class Scene
 
 		var 提示 = Prefab("提示吸收了流星技能");
 		提示.transform.localPosition = new Vector3(0, 0, -20);
-		Box(提示, 720, 1280).enabled = false;
+		Button(提示, 720, 1280).enabled = false;
 		var 提示脚本 = Add<吸收技能提示>(提示);
 		提示脚本.黑图 = Art(提示);
 		提示脚本.按钮 = Art(Obj("我知道了", 提示, 0, -300));
@@ -356,8 +362,7 @@ public static class Scene
 		for (int i = 1; i <= 3; i++)
 		{
 			var b = Obj("切换弹种" + i, null, 290, -50 - 100 * i);
-			b.layer = UI层;
-			Box(b, 80, 80);
+			Button(b, 80, 80);
 			Add<Image>(b);
 			var 文字 = Obj("文字", b);
 			var 外发光 = Obj("文字_外发光", b);
@@ -371,8 +376,7 @@ public static class Scene
 			Link(切换弹种[i - 1], Own(("Image", 名字["弹种" + i]), ("文字", 名字[$"弹种{i}_文字"]), ("文字_外发光", 名字[$"弹种{i}_文字_外发光"])));
 
 		var 僚机按钮 = Obj("僚机按钮", null, 290, -480);
-		僚机按钮.layer = UI层;
-		Box(僚机按钮, 100, 100);
+		Button(僚机按钮, 100, 100);
 		var 彩环 = Obj("彩环", 僚机按钮);
 		var 按钮 = Add<僚机按钮>(僚机按钮);
 		(按钮.位置, 按钮.位置_彩环, 按钮.彩环, 按钮.Image, 按钮.AS) = (僚机按钮.transform, 彩环.transform, Art(彩环), Add<Image>(彩环), Audio(僚机按钮));
@@ -381,8 +385,7 @@ public static class Scene
 		Art(名字["小红点_僚机"].As<GameObject>(), false);
 
 		var 开始 = Obj("开始暂停按钮", null, -300, 590);
-		开始.layer = UI层;
-		Box(开始, 80, 80);
+		Button(开始, 80, 80);
 		Add<游戏开始与暂停>(开始);
 		名字["游戏开始与暂停"] = 开始;
 		var 最高分 = Obj("显示最高分", null, 0, 560);
@@ -418,8 +421,7 @@ public static class Scene
 		foreach (var (n, y) in new[] { ("登录按钮", 490), ("查看排行榜按钮", 390) })
 		{
 			var g = Obj(n, null, -300, y);
-			g.layer = UI层;
-			Box(g, 80, 80);
+			Button(g, 80, 80);
 			Art(g);
 		}
 		Add<登录按钮>(名字["登录按钮"].As<GameObject>());

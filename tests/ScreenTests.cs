@@ -55,7 +55,7 @@ public class ScreenTests
 		var text = Get<Text>("Game Over");
 		Assert.Equal("Game  Over\n321 分", text.text);
 		Assert.Equal(1, PlayerPrefs.GetInt("GameOver在场"));
-		Assert.Equal(new[] { "数字1", "数字2", "数字3", null }, Sprites(Get<显示分数_图片版>("分数").数字贴图, 4));
+		Assert.Equal(new[] { "数字1", "数字2", "数字3", null }, Enumerable.Range(0, 4).Select(i => Get<SpriteRenderer>("分数_数字" + i).sprite?.name));
 		Run("text 游戏记录 4321");
 		var blink = Watch(150, () => text.color.a);
 		Assert.Equal("Game  Over\n4321 分", text.text);
