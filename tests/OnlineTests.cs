@@ -1,6 +1,5 @@
 using System;
 using System.Diagnostics;
-using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
@@ -261,8 +260,7 @@ public class OnlineTests : IDisposable
 	public void My_rank_outside_the_top_500_reads_no_rank()
 	{
 		New();
-		Sql("INSERT INTO player (用户名, 最高分, 昵称, 性别) VALUES " +
-			string.Join(",", Enumerable.Range(0, 500).Select(i => $"('{id}_{i}', 2000000000, 'x', '1')")));
+		Sql("INSERT INTO player (用户名, 最高分, 昵称, 性别) SELECT CONCAT(@p0, '_', seq), 2000000000, 'x', '1' FROM seq_0_to_499", id);
 		Player(id, 5, 0, "小明", "1");
 		Login(id);
 		LoggedIn();
