@@ -38,16 +38,19 @@ public static class Program
 	{
 		Console.OutputEncoding = System.Text.Encoding.UTF8;
 		Engine.Reset();
-		if (args.Length == 2)
-		{
-			UnityEngine.Screen.SetResolution(int.Parse(args[0]), int.Parse(args[1]), true, 60);
-			Engine.Frame();
-		}
-		Scene.Build();
-		Frames(1);
-		Console.WriteLine("Scene built. Commands: frames, key, click, hold, touch, spawn, text, login, page, test-mode, hand, bounds, tutorial, net, show, objects, prefs.");
+		Open(args.Length == 2 ? int.Parse(args[0]) : 720, args.Length == 2 ? int.Parse(args[1]) : 1280);
+		Console.WriteLine("Scene built. Commands: frames, key, click, hold, touch, spawn, text, login, page, test-mode, hand, restart, bounds, tutorial, net, show, objects, prefs.");
 		string line;
 		while ((line = Console.ReadLine()) != null) Run(line);
+	}
+
+	/// <summary>The game opens on a screen of W×H: the scene is built and runs its first frame.</summary>
+	static void Open(int w, int h)
+	{
+		UnityEngine.Screen.SetResolution(w, h, true, 60);
+		Engine.Frame();
+		Scene.Build();
+		Frames(1);
 	}
 
 	/// <summary>Runs one command line.</summary>
@@ -90,7 +93,7 @@ public static class Program
 				break;
 			case "spawn":
 				var prefab = Scene.预制体(a[1]);
-				if (prefab == null) Console.WriteLine("no prefab " + a[1]);
+				if (prefab == null || a[1] == "复活倒计时") Console.WriteLine("no prefab " + a[1] + (prefab == null ? "" : ": its end revives the plane, which only a paid revive may"));
 				else UnityEngine.Object.Instantiate(prefab, new Vector3(float.Parse(a[2]), float.Parse(a[3]), 0), Quaternion.identity);
 				break;
 			case "text": Script<Text>(a[1]).text = string.Join(" ", a.Skip(2)); break;
@@ -100,7 +103,16 @@ public static class Program
 				Frames(1);
 				break;
 			case "test-mode": Script<PlaneMove>("飞机").设置测试(); break;
-			case "hand": Script<PlaneMove>("飞机").操作模式切换(); break;
+			case "hand":
+				PlayerPrefs.SetInt("左手操作", 1 - PlayerPrefs.GetInt("左手操作"));
+				Script<PlaneMove>("飞机").操作模式切换();
+				break;
+			case "restart":
+				var (宽, 高, 网络) = (UnityEngine.Screen.width, UnityEngine.Screen.height, Application.internetReachability);
+				Engine.Reset(true);
+				Application.internetReachability = 网络;
+				Open(宽, 高);
+				break;
 			case "bounds":
 				Script<边界>("边界上").边界上(float.Parse(a[1]));
 				Script<边界>("边界下").边界下(float.Parse(a[1]));

@@ -49,7 +49,6 @@ public class FlyTests
 		Run("touch 0 0 60");
 		Assert.Equal(new Vector3(60, 120, 0), At("飞机"));
 
-		PlayerPrefs.SetInt("左手操作", 1);
 		Run("hand");
 		Run("touch 0 0 60");
 		Assert.Equal(new Vector3(-60, 120, 0), At("飞机"));

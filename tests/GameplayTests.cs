@@ -65,10 +65,9 @@ public class GameplayTests
 	}
 
 	[Fact]
-	public void Unpaid_escort_button_opens_the_payment_and_pauses()
+	public void Unpaid_escort_button_opens_the_payment_and_pauses_and_the_plane_flies_through_it()
 	{
-		New();
-		Play();
+		Armed();
 		Run("click 290 -480");
 		Assert.Equal(1, Count("付款界面_僚机(Clone)"));
 		Assert.Equal(0, Time.timeScale);
@@ -79,6 +78,9 @@ public class GameplayTests
 		Run("click 290 -480");
 		Assert.Equal(1, Count("付款界面_僚机(Clone)"));
 		Assert.Equal(0, Time.timeScale);
+		Play();
+		Run("touch 320 500 60");
+		Assert.Equal("0", Get<Text>("Die").text);
 	}
 
 	[Fact]
@@ -148,26 +150,36 @@ public class GameplayTests
 	}
 
 	[Fact]
-	public void Death_explodes_shows_game_over_pauses_and_records_the_best_score()
+	public void Death_explodes_shows_game_over_pauses_records_the_best_score_and_prompts_at_the_third()
 	{
-		Armed(() => { PlayerPrefs.SetString("用户名", "wx_1"); PlayerPrefs.SetInt("死亡次数", 2); });
+		Armed(() => PlayerPrefs.SetString("用户名", "wx_1"));
 		Die();
 		Assert.Equal("1", Get<Text>("Die").text);
 		Assert.Equal(1, Count("GameOver(Clone)"));
 		Assert.Equal(1, Count("爆炸动画及声音(Clone)"));
 		Assert.Equal(0, Time.timeScale);
 		Assert.Equal(1, Get<相机抖动>("Main Camera").复活次数);
-		Assert.Equal(3, PlayerPrefs.GetInt("死亡次数"));
 		Assert.Equal(1, PlayerPrefs.GetInt("最高分未上传"));
 		Assert.Equal(1500, PlayerPrefs.GetInt("Player Score"));
 		Assert.Equal("最高分：1500", Get<Text>("显示最高分").text);
 		Assert.Equal(1, Count("破记录显示(Clone)"));
-		Assert.Equal(1, Count("付款界面_解锁(Clone)"));
-		Assert.Equal(1, Count("设置对话框(Clone)"));
 		int 子弹1 = Count("子弹1(Clone)");
 		Play();
 		Run("frames 20");
 		Assert.Equal(子弹1, Count("子弹1(Clone)"));
+
+		for (int 局 = 2; 局 <= 3; 局++)
+		{
+			Assert.Equal(0, Count("付款界面_解锁(Clone)"));
+			Run("restart");
+			Assert.Equal("最高分：1500", Get<Text>("显示最高分").text);
+			Play();
+			Run("frames 160");
+			Die();
+		}
+		Assert.Equal(3, PlayerPrefs.GetInt("死亡次数"));
+		Assert.Equal(1, Count("付款界面_解锁(Clone)"));
+		Assert.Equal(1, Count("设置对话框(Clone)"));
 	}
 
 	[Fact]
@@ -190,12 +202,14 @@ public class GameplayTests
 	{
 		Armed();
 		Die();
+		Run("spawn 复活倒计时 0 0");
+		Assert.Equal(0, Count("复活倒计时(Clone)"));
 		Run("frames 60");
 		Run("click 0 -100");
 		var 付款 = GameObject.Find("付款界面_复活(Clone)");
 		Assert.NotNull(付款);
 		Run("frames 1");
-		Assert.StartsWith("第1次复活\n1元", 付款.GetComponent<付款界面>().文字.text);
+		Assert.StartsWith("第1次复活\n1元", Get<Text>("付款界面_复活_文字").text);
 		Assert.Equal(1, 付款.GetComponent<付款界面>().确认付款.复活价格);
 
 		Plane.准备复活();
