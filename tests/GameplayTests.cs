@@ -15,14 +15,6 @@ public class GameplayTests
 		Run("frames 160");
 	}
 
-	static void Die(string score = "1500")
-	{
-		Run("text 游戏记录 " + score);
-		var p = At("飞机");
-		Run($"spawn 敌机 {p.x} {p.y}");
-		Run("frames 3");
-	}
-
 	[Fact]
 	public void Weapon_1_fires_after_a_second_and_the_buttons_switch_to_one_kind_at_a_time()
 	{
@@ -186,7 +178,7 @@ public class GameplayTests
 	public void A_lower_score_keeps_the_record_and_only_listed_death_counts_or_unpaid_players_get_the_prompt()
 	{
 		Armed(() => { PlayerPrefs.SetInt("Player Score", 2000); PlayerPrefs.SetString("用户名", "wx_1"); PlayerPrefs.SetInt("死亡次数", 3); });
-		Die("1500");
+		Die(1500);
 		Assert.Equal(0, PlayerPrefs.GetInt("最高分未上传"));
 		Assert.Equal(2000, PlayerPrefs.GetInt("Player Score"));
 		Assert.Equal(0, Count("破记录显示(Clone)"));

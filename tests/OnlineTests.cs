@@ -63,10 +63,7 @@ public class OnlineTests : IDisposable
 	{
 		Run("test-mode");
 		Run("frames 300");
-		Run("text 游戏记录 " + score);
-		var p = At("飞机");
-		Run(FormattableString.Invariant($"spawn 敌机 {p.x} {p.y}"));
-		Run("frames 5");
+		Die(score);
 		Assert.Equal(1, Pref("最高分未上传"));
 	}
 
