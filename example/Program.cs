@@ -33,12 +33,12 @@ public static class Program
 
 	static T Script<T>(string name) => GameObject.Find(name).GetComponent<T>();
 
-	/// <summary>Arguments: an optional screen size W H (720 1280 when left out).</summary>
+	/// <summary>Arguments: an optional screen size W H (the engine's 720 1280 when left out).</summary>
 	public static void Main(string[] args)
 	{
 		Console.OutputEncoding = System.Text.Encoding.UTF8;
 		Engine.Reset();
-		Open(args.Length == 2 ? int.Parse(args[0]) : 720, args.Length == 2 ? int.Parse(args[1]) : 1280);
+		Open(args.Length == 2 ? int.Parse(args[0]) : UnityEngine.Screen.width, args.Length == 2 ? int.Parse(args[1]) : UnityEngine.Screen.height);
 		Console.WriteLine("Scene built. Commands: frames, key, click, hold, touch, spawn, text, login, page, test-mode, hand, restart, bounds, tutorial, net, show, objects, prefs.");
 		string line;
 		while ((line = Console.ReadLine()) != null) Run(line);
