@@ -27,7 +27,7 @@ public class 飞镖 : MonoBehaviour {
         }
         cosv = Mathf.Sqrt(1 - sinv * sinv);
 		位置.Rotate(0,0,方向*旋转速度);
-		位置.Translate(v*sinv,-v*cosv,0);
+		位置.Translate(v*sinv,-v*cosv,0,Space.World);
 	}
 	void OnCollisionEnter2D()
 	{

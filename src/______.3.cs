@@ -48,6 +48,7 @@ public class 吸收技能提示 : MonoBehaviour {
 				流星 [i].color = new Color (1, 1, 1, 透明度);
 			}
 			if (透明度 <= 0) {
+				Time.timeScale = 1;
 				Destroy (gameObject);
 			}
 		}

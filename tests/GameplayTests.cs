@@ -275,7 +275,7 @@ public class GameplayTests
 		Run("click 0 0");
 		Run("frames 60");
 		Assert.Equal(0, Count("提示吸收了流星技能(Clone)"));
-		Play();
+		Assert.Equal(1, Time.timeScale);
 		Run("frames 100");
 		Assert.Equal(1, Get<SpriteRenderer>("地图1").color.r);
 	}

@@ -344,7 +344,8 @@ public class ScreenTests
 		Frames(50);
 		var dart = GameObject.Find("飞镖(Clone)");
 		Assert.NotEqual(0, Spin(dart.transform));
-		Assert.NotEqual((0f, 300f), (dart.transform.position.x, dart.transform.position.y));
+		// It drifts down at 3..5 a tick, at most 58° off the vertical, whatever its spin.
+		Assert.InRange(dart.transform.position.y, 300 - 50 * 5, 300 - 50 * 3 * 0.52f);
 		Assert.Equal(0, dart.GetComponent<SpriteRenderer>().sortingOrder);
 		Frames(15);
 		Assert.Equal(6, dart.GetComponent<SpriteRenderer>().sortingOrder);
