@@ -144,6 +144,7 @@ public class 连接数据库 : MonoBehaviour
     {
         //连接数据库
         数据库 = new MySqlConnection(连接参数);
+        DataSet 数据 = null;
         try
         {
             数据库.Open();
@@ -151,7 +152,7 @@ public class 连接数据库 : MonoBehaviour
             //连接结果0为未申请，1成功，2失败
             连接结果 = 1;
             //读取玩家信息，并判断是老玩家还是新用户
-            DataSet 数据 = 操作数据库("SELECT * FROM " + "`shop` ORDER BY 解锁价格 ASC" + ";" + "SELECT * FROM `" + 表名 + "`" + "WHERE `用户名` = @name", "读取", new MySqlParameter("@name", 用户名));
+            数据 = 操作数据库("SELECT * FROM " + "`shop` ORDER BY 解锁价格 ASC" + ";" + "SELECT * FROM `" + 表名 + "`" + "WHERE `用户名` = @name", "读取", new MySqlParameter("@name", 用户名));
             解锁价格 = int.Parse(数据.Tables[0].Rows[0][0].ToString());
             活动内容 = 数据.Tables[0].Rows[0][1].ToString();
             int a = int.Parse(数据.Tables[0].Rows[0][2].ToString()) + 2;
@@ -188,10 +189,10 @@ public class 连接数据库 : MonoBehaviour
             {
                 连接结果 = 2;
             }
-            else
+            else if (数据 != null && 数据.Tables[1].Rows.Count == 0)
             {
                 Debug.Log("正在注册新用户");
-                //表里没有用户名返回null，则将本地数据上传至数据库注册一个新用户
+                //表里没有该用户名，则将本地数据上传至数据库注册一个新用户
                 注册玩家数据 = true;
             }
 
@@ -265,10 +266,12 @@ public class 连接数据库 : MonoBehaviour
         {
             数据库.Open();
             Debug.Log(数据库.State);
-            操作数据库("UPDATE `" + 表名 + "` SET `最高分` = @score, `昵称` = @nick , `玩出最高分用时/S` = @time , `累计游戏时间/S` = @total WHERE  `用户名` = @name", "更新最高分",
-                new MySqlParameter("@score", 分数), new MySqlParameter("@nick", 昵称), new MySqlParameter("@time", 玩出最高分用时), new MySqlParameter("@total", 累计游戏时间), new MySqlParameter("@name", 用户名));
-            最高分上传完成 = true;
-            执行 = true;
+            if (操作数据库("UPDATE `" + 表名 + "` SET `最高分` = @score, `昵称` = @nick , `玩出最高分用时/S` = @time , `累计游戏时间/S` = @total WHERE  `用户名` = @name", "更新最高分",
+                new MySqlParameter("@score", 分数), new MySqlParameter("@nick", 昵称), new MySqlParameter("@time", 玩出最高分用时), new MySqlParameter("@total", 累计游戏时间), new MySqlParameter("@name", 用户名)) != null)
+            {
+                最高分上传完成 = true;
+                执行 = true;
+            }
 
         }
         catch (Exception ex)
@@ -392,9 +395,11 @@ public class 连接数据库 : MonoBehaviour
                     if (PlayerPrefs.GetInt("最高分未上传") == 1)
                     {
                         玩出最高分用时 = PlayerPrefs.GetInt("玩出最高分用时");
-                        操作数据库("UPDATE `" + 表名 + "` SET `最高分` = @score, `昵称` = @nick , `玩出最高分用时/S` = @time WHERE  `用户名` = @name", "更新最高分",
-                            new MySqlParameter("@score", PlayerPrefs.GetInt("Player Score")), new MySqlParameter("@nick", PlayerPrefs.GetString("昵称")), new MySqlParameter("@time", 玩出最高分用时), new MySqlParameter("@name", 用户名));
-                        PlayerPrefs.SetInt("最高分未上传", 0);
+                        if (操作数据库("UPDATE `" + 表名 + "` SET `最高分` = @score, `昵称` = @nick , `玩出最高分用时/S` = @time WHERE  `用户名` = @name", "更新最高分",
+                            new MySqlParameter("@score", PlayerPrefs.GetInt("Player Score")), new MySqlParameter("@nick", PlayerPrefs.GetString("昵称")), new MySqlParameter("@time", 玩出最高分用时), new MySqlParameter("@name", 用户名)) != null)
+                        {
+                            PlayerPrefs.SetInt("最高分未上传", 0);
+                        }
                     }
                     else
                     {
@@ -411,10 +416,6 @@ public class 连接数据库 : MonoBehaviour
                         //更新玩家信息
                         操作数据库("UPDATE `" + 表名 + "` SET `昵称` = @nick, `性别` = @sex , `头像地址` = @url WHERE  `用户名` = @name", "更新玩家数据",
                             new MySqlParameter("@nick", 昵称), new MySqlParameter("@sex", 性别), new MySqlParameter("@url", 头像地址), new MySqlParameter("@name", 用户名));
-                    }
-                    if (解锁状态 == 0 && PlayerPrefs.GetInt("已付款") == 1)
-                    {
-                        刷新解锁状态();
                     }
                 }
                 PlayerPrefs.SetString("活动内容", 活动内容);
@@ -438,6 +439,11 @@ public class 连接数据库 : MonoBehaviour
                 }
                 PlayerPrefs.SetInt("读取玩家数据成功", 1);
                 数据库.Close();
+                //上传解锁状态的线程另开连接，须在本次连接关闭后启动
+                if (解锁状态 == 0 && PlayerPrefs.GetInt("已付款") == 1)
+                {
+                    刷新解锁状态();
+                }
                 Debug.Log("最高分：" + 最高分 + "  解锁价格：" + 解锁价格 + "  解锁状态：" + 解锁状态);
                 Debug.Log(数据库.State);
                 更新玩家数据 = false;
@@ -550,6 +556,8 @@ public class 连接数据库 : MonoBehaviour
                     Debug.LogError("上传累计游戏时间失败");
                 }
                 打印错误(ex, 操作参数);
+                //失败时返回null，调用方据此判断操作未完成
+                包装数据 = null;
             }
             //返回数据
             return 包装数据;

@@ -72,12 +72,13 @@ public class 随机注册用户 : MonoBehaviour
 					操作参数 += ",('" + 用户名 [i] + "', '" + 最高分 [i] + "', '" + 解锁状态 [i] + "', '" + 昵称 [i] + "', '" + 性别 [i] + "', '" + 头像地址 [i] + "')";
 				}
 			}
-			操作数据库 (操作参数, "");
+			操作数据库 (操作参数, "注册新用户");
 			数据库.Close ();
 			Debug.Log (数据库.State);
 			执行 = true;
 		} catch (Exception e) {
 			Debug.Log (e.Message);
+			执行 = true;
 		}
 	}
 	void 随机生成用户 ()

@@ -13,6 +13,8 @@ using static Game;
 public class OnlineTests : IDisposable
 {
 	readonly string id = "test_" + Guid.NewGuid().ToString("N");
+	readonly System.IO.StringWriter log = new();
+	public OnlineTests() => Console.SetOut(log);
 	public void Dispose() => Sql("DELETE FROM player WHERE LEFT(用户名, CHAR_LENGTH(@p0)) = @p0", id);
 
 	static object Sql(string sql, params object[] args)
@@ -50,6 +52,22 @@ public class OnlineTests : IDisposable
 			Thread.Sleep(10);
 		}
 		return true;
+	}
+	/// <summary>Runs frames until the game has printed the line (true) or about 10 s pass (false).</summary>
+	bool Logged(string line) => Until(() => { lock (Console.Out) return log.ToString().Contains(line); });
+	/// <summary>Another session holds the player table while body runs; the game's queries give up after 1 s.</summary>
+	static void Busy(Action body)
+	{
+		using var c = new MySqlConnection(Scene.连接参数);
+		c.Open();
+		new MySqlCommand("LOCK TABLES player WRITE", c).ExecuteNonQuery();
+		foreach (var name in new[] { "ConPar", "ConPar_Web" }) Run($"text {name} {Scene.连接参数};Default Command Timeout=1");
+		try { body(); }
+		finally
+		{
+			new MySqlCommand("UNLOCK TABLES", c).ExecuteNonQuery();
+			foreach (var name in new[] { "ConPar", "ConPar_Web" }) Run($"text {name} {Scene.连接参数}");
+		}
 	}
 	static int Pref(string key) => PlayerPrefs.GetInt(key);
 	static string Text(string name) => Get<Text>(name).text;
@@ -183,6 +201,40 @@ public class OnlineTests : IDisposable
 	}
 
 	[Fact]
+	public void Paid_state_kept_on_the_device_goes_up_at_login_beside_the_longer_play_time()
+	{
+		New(() =>
+		{
+			PlayerPrefs.SetString("用户名", id);
+			PlayerPrefs.SetInt("第一次游戏", 1);
+			PlayerPrefs.SetInt("已付款", 1);
+			PlayerPrefs.SetInt("累计游戏时间", 900);
+		});
+		Player(id, 4321, 0, "小明", "1", total: 100);
+		Login(id, url: "http://x/old.png");
+		Assert.True(Until(() => Pref("解锁状态未上传") == 0 && Pref("读取玩家数据成功") == 1), "paid state not uploaded");
+		Assert.Equal((1, 900), ((int)Row(id)[2], (int)Row(id)[7]));
+	}
+
+	[Fact]
+	public void A_returning_players_failed_read_neither_registers_them_again_nor_counts_as_read()
+	{
+		New();
+		Player(id, 4321, 0, "小明", "1");
+		Busy(() =>
+		{
+			Login(id);
+			Assert.True(Logged("读取数据失败"), "read did not fail");
+			Run("frames 5");
+		});
+		Assert.Equal(0, Pref("读取玩家数据成功"));
+		Login(id);
+		LoggedIn();
+		Assert.Equal(4321, Pref("Player Score"));
+		Assert.DoesNotContain("正在注册新用户", log.ToString());
+	}
+
+	[Fact]
 	public void Only_the_devices_first_registration_carries_its_local_best_score_and_paid_state()
 	{
 		New(() => { PlayerPrefs.SetInt("Player Score", 5000); PlayerPrefs.SetInt("已付款", 1); });
@@ -277,6 +329,24 @@ public class OnlineTests : IDisposable
 		Assert.Equal(1, Count("消息框_网络不可用(Clone)"));
 		Assert.Equal((0, 1), ((int)Row(id)[1], Pref("最高分未上传")));
 		Run("net on");
+		Login(id);
+		Assert.True(Until(() => (int)Row(id)[1] == 777 && Pref("最高分未上传") == 0), "not uploaded at login");
+	}
+
+	[Fact]
+	public void Best_score_whose_upload_finds_the_server_busy_goes_up_at_the_next_login()
+	{
+		New();
+		Login(id);
+		LoggedIn();
+		DieWith(777);
+		Busy(() =>
+		{
+			Run("click -300 390");
+			Assert.True(Logged("更新最高分失败"), "upload did not fail");
+			Run("frames 2");
+		});
+		Assert.Equal(1, Pref("最高分未上传"));
 		Login(id);
 		Assert.True(Until(() => (int)Row(id)[1] == 777 && Pref("最高分未上传") == 0), "not uploaded at login");
 	}
