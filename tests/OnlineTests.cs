@@ -75,7 +75,7 @@ public class OnlineTests : IDisposable
 	static bool Shown(string name) => Get<SpriteRenderer>(name).enabled;
 	static void Login(string uid, string nick = "小明", string sex = "1", string url = "http://x/a.png") => Run($"login {uid} {nick} {sex} {url}");
 	static void LoggedIn() => Assert.True(Until(() => Pref("读取玩家数据成功") == 1), "player data not read");
-	static void OpenBoard() { Run("click -300 390"); Assert.True(Until(() => !Text("我的排名").Contains('?')), "board not read"); }
+	static void OpenBoard() { Run("click -300 390"); Assert.True(Until(() => !Text("我的排名").Contains('?') && Text("序号") != ""), "board not read"); }
 	/// <summary>Starts a game in test mode (the plane's collider on), scores and dies to an enemy.</summary>
 	static void DieWith(int score)
 	{
