@@ -58,15 +58,17 @@ public class OnlineTests : IDisposable
 	/// <summary>Another session holds the player table while body runs; the game's queries give up after 1 s.</summary>
 	static void Busy(Action body)
 	{
+		// Test mode reads ConPar_Web, the rest ConPar: both point at the server.
+		static void Point(string 参数) { foreach (var name in new[] { "ConPar", "ConPar_Web" }) Run($"text {name} {参数}"); }
 		using var c = new MySqlConnection(Scene.连接参数);
 		c.Open();
 		new MySqlCommand("LOCK TABLES player WRITE", c).ExecuteNonQuery();
-		foreach (var name in new[] { "ConPar", "ConPar_Web" }) Run($"text {name} {Scene.连接参数};Default Command Timeout=1");
+		Point(Scene.连接参数 + ";Default Command Timeout=1");
 		try { body(); }
 		finally
 		{
 			new MySqlCommand("UNLOCK TABLES", c).ExecuteNonQuery();
-			foreach (var name in new[] { "ConPar", "ConPar_Web" }) Run($"text {name} {Scene.连接参数}");
+			Point(Scene.连接参数);
 		}
 	}
 	static int Pref(string key) => PlayerPrefs.GetInt(key);
