@@ -9,7 +9,7 @@ using UnityEngine.UI;
 using Xunit;
 using static Game;
 
-/// <summary>Jobs 10-14 against the real MariaDB. Each test makes its players under its own id and removes them.</summary>
+/// <summary>The online scripts against the real MariaDB. Each test makes its players under its own id and removes them.</summary>
 public class OnlineTests : IDisposable
 {
 	readonly string id = "test_" + Guid.NewGuid().ToString("N");
@@ -87,7 +87,6 @@ public class OnlineTests : IDisposable
 		Assert.Equal(1, Pref("最高分未上传"));
 	}
 
-	// Job 10
 	[Fact]
 	public void Login_button_asks_the_activity_for_WeChat_login_or_reports_no_network()
 	{
@@ -98,7 +97,6 @@ public class OnlineTests : IDisposable
 		Assert.Equal(new[] { "微信登录()", "网络不可用()" }, AndroidJavaObject.Calls());
 	}
 
-	// Job 11
 	[Fact]
 	public void Login_of_a_new_player_registers_them_and_shows_the_connected_box()
 	{
@@ -110,7 +108,6 @@ public class OnlineTests : IDisposable
 		Assert.Equal(new object[] { id, 0, 0, "小明", "1", "http://x/a.png", 0, 0 }, Row(id));
 	}
 
-	// Job 12
 	[Fact]
 	public void Best_score_of_a_death_is_uploaded_with_play_times_when_the_leaderboard_opens()
 	{
@@ -127,7 +124,6 @@ public class OnlineTests : IDisposable
 		Assert.StartsWith("小明 777\n第", Text("我的排名"));
 	}
 
-	// Job 13
 	[Fact]
 	public void Leaderboard_lists_the_top_players_with_cut_nicknames_medals_avatars_and_my_rank()
 	{
@@ -146,7 +142,7 @@ public class OnlineTests : IDisposable
 		Assert.True(Shown("头像0") && Shown("头像1"));
 	}
 
-	// Job 14 (Alt+D deletes every random player, 性别 随机男/随机女)
+	// Alt+D deletes every random player, 性别 随机男/随机女.
 	[Fact]
 	public void Alt_Enter_inserts_random_players_and_Alt_D_deletes_them()
 	{

@@ -6,7 +6,7 @@ using UnityEngine.UI;
 using Xunit;
 using static Game;
 
-/// <summary>Jobs 15 and 16: screens and effects, driven through the example's commands.</summary>
+/// <summary>Screens and effects, driven through the example's commands.</summary>
 public class ScreenTests
 {
 	static void Frames(int n) => Run("frames " + n);
