@@ -218,8 +218,7 @@ public class 全国排行榜 : MonoBehaviour
 	}
 	public void 翻页(string 类型)
 	{
-		bool 执行;
-		执行 = false;
+		bool 已翻页 = false;
 		用户名 = new string[显示行数];
 
 		if (类型 == "下一页")
@@ -227,7 +226,7 @@ public class 全国排行榜 : MonoBehaviour
 			if (页码 < 最大页码)
 			{
 				页码++;
-				执行 = true;
+				已翻页 = true;
 			}
 		}
 		else
@@ -235,7 +234,7 @@ public class 全国排行榜 : MonoBehaviour
 			if (页码 > 0)
 			{
 				页码--;
-				执行 = true;
+				已翻页 = true;
 			}
 		}
 		if (页码 == 最大页码)
@@ -254,7 +253,7 @@ public class 全国排行榜 : MonoBehaviour
 		{
 			箭头贴图_左.sprite = 箭头绿;
 		}
-		if (执行)
+		if (已翻页)
 		{
 			score = null;
 			num = null;
@@ -297,7 +296,7 @@ public class 全国排行榜 : MonoBehaviour
 			}
 			finally
 			{
-				this.执行 = true;
+				执行 = true;
 				显示读取中 = false;
 				显示头像 = true;
 			}
@@ -458,28 +457,28 @@ public class 全国排行榜 : MonoBehaviour
 	}
 	void 打印错误(System.Exception ex, string 操作参数)
 	{
-		string str = null;
-		string ss = ex.Message;
-		char[] chars = (ss.ToArray());
+		string 错误开头 = null;
+		string 错误信息 = ex.Message;
+		char[] 错误字符 = 错误信息.ToArray();
 
-		if (chars.Length > 16)
+		if (错误字符.Length > 16)
 		{
-			for (int m = 0; m <= 16; m++)
+			for (int i = 0; i <= 16; i++)
 			{
-				str += chars[m];
+				错误开头 += 错误字符[i];
 			}
-			if (str == "You have an error")
+			if (错误开头 == "You have an error")
 			{
-				Debug.LogError("数据库:操作参数错误\n" + ss);
+				Debug.LogError("数据库:操作参数错误\n" + 错误信息);
 			}
 			else
 			{
-				Debug.LogError("数据库:" + 操作参数 + "\n" + ss);
+				Debug.LogError("数据库:" + 操作参数 + "\n" + 错误信息);
 			}
 		}
 		else
 		{
-			Debug.LogError("数据库:" + 操作参数 + "\n" + ss);
+			Debug.LogError("数据库:" + 操作参数 + "\n" + 错误信息);
 		}
 	}
 }

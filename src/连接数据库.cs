@@ -101,7 +101,7 @@ public class 连接数据库 : MonoBehaviour
         InvokeRepeating("记录累计游戏时间", 5, 5);
     }
     //登录成功后
-    public void 登录后(string name, string nikname, string sex, string url)
+    public void 登录后(string name, string nickname, string sex, string url)
     {
         if (PlayerPrefs.GetInt("测试模式") == 1)
         {
@@ -127,7 +127,7 @@ public class 连接数据库 : MonoBehaviour
         连接结果 = 0;
         //接收QQ信息
         用户名 = name;
-        昵称 = nikname;
+        昵称 = nickname;
         性别 = sex;
         头像地址 = url;
         PlayerPrefs.SetString("用户名", 用户名);
@@ -155,18 +155,18 @@ public class 连接数据库 : MonoBehaviour
             数据 = 操作数据库("SELECT * FROM " + "`shop` ORDER BY 解锁价格 ASC" + ";" + "SELECT * FROM `" + 表名 + "`" + "WHERE `用户名` = @name", "读取", new MySqlParameter("@name", 用户名));
             解锁价格 = int.Parse(数据.Tables[0].Rows[0][0].ToString());
             活动内容 = 数据.Tables[0].Rows[0][1].ToString();
-            int a = int.Parse(数据.Tables[0].Rows[0][2].ToString()) + 2;
-            广告内容 = 数据.Tables[0].Rows[0][a].ToString();
-            广告url = 数据.Tables[0].Rows[1][a].ToString();
+            int 广告列 = int.Parse(数据.Tables[0].Rows[0][2].ToString()) + 2;
+            广告内容 = 数据.Tables[0].Rows[0][广告列].ToString();
+            广告url = 数据.Tables[0].Rows[1][广告列].ToString();
             云端版本号 = int.Parse(数据.Tables[0].Rows[0][8].ToString());
             更新内容 = 数据.Tables[0].Rows[0][9].ToString();
             最高分 = int.Parse(数据.Tables[1].Rows[0][1].ToString());
             解锁状态 = int.Parse(数据.Tables[1].Rows[0][2].ToString());
-            string nnn = 数据.Tables[1].Rows[0][3].ToString();
-            string sss = 数据.Tables[1].Rows[0][4].ToString();
-            string uuu = 数据.Tables[1].Rows[0][5].ToString();
+            string 云端昵称 = 数据.Tables[1].Rows[0][3].ToString();
+            string 云端性别 = 数据.Tables[1].Rows[0][4].ToString();
+            string 云端头像地址 = 数据.Tables[1].Rows[0][5].ToString();
             int 累计时间 = int.Parse(数据.Tables[1].Rows[0][7].ToString());
-            if (昵称 != nnn || 性别 != sss || 头像地址 != uuu)
+            if (昵称 != 云端昵称 || 性别 != 云端性别 || 头像地址 != 云端头像地址)
             {
                 //玩家信息变化需要更新
                 更新玩家数据 = true;
@@ -572,27 +572,27 @@ public class 连接数据库 : MonoBehaviour
     //打印错误
     private void 打印错误(Exception ex, string 操作参数)
     {
-        string b = null;
-        string a = ex.Message;
-        char[] ff = a.ToArray();
-        if (ff.Length > 16)
+        string 错误开头 = null;
+        string 错误信息 = ex.Message;
+        char[] 错误字符 = 错误信息.ToArray();
+        if (错误字符.Length > 16)
         {
-            for (int kl = 0; kl <= 16; kl++)
+            for (int i = 0; i <= 16; i++)
             {
-                b += ff[kl];
+                错误开头 += 错误字符[i];
             }
-            if (b == "You have an error")
+            if (错误开头 == "You have an error")
             {
-                Debug.LogError("数据库:" + "操作参数错误" + "\n" + a);
+                Debug.LogError("数据库:" + "操作参数错误" + "\n" + 错误信息);
             }
             else
             {
-                Debug.LogError("数据库:" + 操作参数 + "\n" + a);
+                Debug.LogError("数据库:" + 操作参数 + "\n" + 错误信息);
             }
         }
         else
         {
-            Debug.LogError("数据库:" + 操作参数 + "\n" + a);
+            Debug.LogError("数据库:" + 操作参数 + "\n" + 错误信息);
         }
     }
     //计时器

@@ -165,14 +165,14 @@ public class 随机注册用户 : MonoBehaviour
 	}
 	void 打印错误 (Exception ex, string 操作参数)
 	{
-		string 临时变量 = null;
+		string 错误开头 = null;
 		string 错误信息 = ex.Message;
-		char[] 检查变量 = 错误信息.ToArray ();
-		if (检查变量.Length > 16) {
+		char[] 错误字符 = 错误信息.ToArray ();
+		if (错误字符.Length > 16) {
 			for (int i = 0; i <= 16; i++) {
-				临时变量 += 检查变量 [i];
+				错误开头 += 错误字符 [i];
 			}
-			if (临时变量 == "You have an error") {
+			if (错误开头 == "You have an error") {
 				Debug.LogError ("数据库:操作参数错误\n" + 错误信息);
 			} else {
 				Debug.LogError ("数据库:" + 操作参数 + "\n" + 错误信息);
