@@ -384,7 +384,7 @@ public class PlaneMove : MonoBehaviour
 		else
 		{
 			死亡();
-			位置.rotation = Quaternion.Euler(0, 0, 0);
+			位置.rotation = Quaternion.identity;
 			位置.localScale = new Vector3(1, 1, 1);
 			触摸移动速度 = 记录_触摸移动速度;
 			speed = 记录_speed;
@@ -401,7 +401,7 @@ public class PlaneMove : MonoBehaviour
 		}
 		else
 		{
-			位置.rotation = Quaternion.Euler(0, 0, 0);
+			位置.rotation = Quaternion.identity;
 		}
 		if (s < 1)
 		{
@@ -422,7 +422,7 @@ public class PlaneMove : MonoBehaviour
 	}
 	void 恢复状态()
 	{
-		位置.rotation = Quaternion.Euler(0, 0, 0);
+		位置.rotation = Quaternion.identity;
 		位置.localScale = new Vector3(1, 1, 1);
 		触摸移动速度 = 记录_触摸移动速度;
 		speed = 记录_speed;

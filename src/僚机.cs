@@ -227,7 +227,7 @@ public class 僚机 : MonoBehaviour
       贴图.enabled=true;
       贴图.color=new Color(1,1,1,0);
       
-      位置.rotation=Quaternion.Euler(0,0,0);
+      位置.rotation=Quaternion.identity;
       位置.parent=飞机;
 
       InvokeRepeating("出场移动",0,0.02f);

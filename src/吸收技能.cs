@@ -166,8 +166,8 @@ public class 吸收技能:MonoBehaviour
         // stops the particle loop, and switches to fading out.
         if(Mathf.Abs(dy) < 2 * v && Mathf.Abs(dx) < 2 * v)
         {
-            位置.rotation = Quaternion.Euler(0, 0, 0);
-            贴图位置.rotation = Quaternion.Euler(0, 0, 0);
+            位置.rotation = Quaternion.identity;
+            贴图位置.rotation = Quaternion.identity;
             位置.parent = 飞机位置;
             粒子系统.loop = false;
             位置.localPosition = new Vector3(0, 0, -1);
