@@ -8,16 +8,16 @@ public class PlaneMove : MonoBehaviour
 	public SpriteRenderer 贴图;
 	public CircleCollider2D 碰撞器;
 	public Camera 相机;
-	public UnityEngine.Object 爆炸动画及声音;
-	public UnityEngine.Object 触摸点;
-	public UnityEngine.Object GameOver;
-	public UnityEngine.Object GameOver_无朋友圈;
-	public UnityEngine.Object GameOver_有朋友圈;
-	public UnityEngine.Object 黑色图片;
-	public UnityEngine.Object 游戏测试;
-	public UnityEngine.Object 解锁提示;
-	public UnityEngine.Object 设置对话框;
-	public UnityEngine.Object 复活倒计时;
+	public Object 爆炸动画及声音;
+	public Object 触摸点;
+	public Object GameOver;
+	public Object GameOver_无朋友圈;
+	public Object GameOver_有朋友圈;
+	public Object 黑色图片;
+	public Object 游戏测试;
+	public Object 解锁提示;
+	public Object 设置对话框;
+	public Object 复活倒计时;
 	public Text Die;
 	//用于标记是否死亡（0为未死亡，1为已死亡）
 	public Text 游戏记录;

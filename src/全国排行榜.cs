@@ -40,9 +40,9 @@ public class 全国排行榜 : MonoBehaviour
 	bool 显示我的排名;
 	bool 读取不足十条;//翻页完成函数作用变量
 	public 排行榜头像[] 排行榜头像;
-	public UnityEngine.Object 消息框_读取中;
-	public UnityEngine.Object 消息框_读取失败了;
-	public UnityEngine.Object 按钮声;
+	public Object 消息框_读取中;
+	public Object 消息框_读取失败了;
+	public Object 按钮声;
 	public Text ConPar;
 	public Text ConPar_Web;
 	public Text 我的排名;

@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 public class 复活倒计时 : MonoBehaviour {
 	public Transform 位置;
-	public UnityEngine.UI.Text 文本;
+	public Text 文本;
 	public AudioSource AS;
 	public AudioClip 倒计时_开始;
 	private int 帧数;
