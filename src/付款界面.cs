@@ -19,8 +19,6 @@ public class 付款界面 : MonoBehaviour
 	int 复活次数;
 	Color 颜色1;
 	Color 颜色2;
-	string S_复活次数;
-	string S_复活价格;
 	// Start is called before the first frame update
 	void Start()
 	{
@@ -58,9 +56,7 @@ public class 付款界面 : MonoBehaviour
 				// costs 4. A count of 0 gives 0.5, which casts to 0.
 				复活价格 = (int)Mathf.Pow(2, 复活次数 - 1);
 				确认付款.复活价格 = 复活价格;
-				S_复活次数 = 复活次数.ToString();
-				S_复活价格 = 复活价格.ToString();
-				文字.text = "第" + S_复活次数 + "次复活" + "\n" + S_复活价格 + "元" + "\n\n\n\n\n\n确定       取消";
+				文字.text = "第" + 复活次数 + "次复活" + "\n" + 复活价格 + "元" + "\n\n\n\n\n\n确定       取消";
 				break;
 		}
 
@@ -103,7 +99,7 @@ public class 付款界面 : MonoBehaviour
 			// finishes.
 			if (a < 0)
 			{
-				Destroy(this.gameObject);
+				Destroy(gameObject);
 			}
 		}
 	}

@@ -99,8 +99,7 @@ public class 全国排行榜 : MonoBehaviour
 			}
 			else
 			{
-				Thread 线程1 = new Thread(new ThreadStart(读取排行榜));
-				线程1.Start();
+				new Thread(读取排行榜).Start();
 			}
 		}
 		else
@@ -117,8 +116,7 @@ public class 全国排行榜 : MonoBehaviour
 	}
 	public void 上传完成后读取()
 	{
-		Thread 线程1 = new Thread(new ThreadStart(读取排行榜));
-		线程1.Start();
+		new Thread(读取排行榜).Start();
 	}
 	void 计算排名(int 行数)
 	{

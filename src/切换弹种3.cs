@@ -45,9 +45,9 @@ public class 切换弹种3:MonoBehaviour
 
     void Start()
     {
-        粒子系统1_em = 粒子系统1.GetComponent<ParticleSystem>().emission;
-        粒子系统2_em = 粒子系统2.GetComponent<ParticleSystem>().emission;
-        粒子系统3_em = 粒子系统3.GetComponent<ParticleSystem>().emission;
+        粒子系统1_em = 粒子系统1.emission;
+        粒子系统2_em = 粒子系统2.emission;
+        粒子系统3_em = 粒子系统3.emission;
         
         Image.color = new Color(1, 1, 1, 0.8f);
     }

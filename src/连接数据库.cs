@@ -136,8 +136,7 @@ public class 连接数据库 : MonoBehaviour
         //调用服务器
         判断连接结果 = true;
         执行 = true;
-        Thread thread1 = new Thread(new ThreadStart(登录后读取数据));
-        thread1.Start();
+        new Thread(登录后读取数据).Start();
     }
     //登入后读取玩家数据
     private void 登录后读取数据()
@@ -207,8 +206,7 @@ public class 连接数据库 : MonoBehaviour
         {
             Debug.Log("正在上传解锁状态");
             用户名 = PlayerPrefs.GetString("用户名");
-            Thread thread1 = new Thread(new ThreadStart(上传解锁状态));
-            thread1.Start();
+            new Thread(上传解锁状态).Start();
         }
         else
         {
@@ -249,8 +247,7 @@ public class 连接数据库 : MonoBehaviour
             {
                 连接参数 = ConPar.text;
             }
-            Thread thread1 = new Thread(new ThreadStart(上传最高分));
-            thread1.Start();
+            new Thread(上传最高分).Start();
         }
         else
         {
