@@ -26,7 +26,7 @@ public class 吸收技能提示 : MonoBehaviour {
 		if (帧数 < 180) {
 			帧数++;
 			if (帧数 == 180) {
-				显示我知道了_ ();
+				显示我知道了按钮 ();
 			}
 		}
 		if (消失 == false && 透明度 < 1) {
@@ -59,7 +59,7 @@ public class 吸收技能提示 : MonoBehaviour {
 		}
 	}
 
-	void 显示我知道了_ () {
+	void 显示我知道了按钮 () {
 		显示我知道了 = true;
 		GetComponent<BoxCollider2D> ().enabled = true;
 	}

@@ -9,7 +9,7 @@ public class 显示朋友圈及重新开始 : MonoBehaviour {
     public Text 文本;
     private float R, G, B;
     public int 截图;
-    private bool first;
+    private bool 隔帧;
     private float 渐隐值 = 1;
     public float 系数 = 1;
 	// Use this for initialization
@@ -21,8 +21,8 @@ public class 显示朋友圈及重新开始 : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        // first toggles every frame, so the fade only advances on every other frame.
-        if (!first)
+        // 隔帧 toggles every frame, so the fade only advances on every other frame.
+        if (!隔帧)
         {
             if (截图 == 0)
             {
@@ -48,11 +48,11 @@ public class 显示朋友圈及重新开始 : MonoBehaviour {
             {
                 文本.color = new Color(R, G, B, 1f);
             }
-            first = true;
+            隔帧 = true;
         }
         else
         {
-            first = false;
+            隔帧 = false;
         }
     }
 }

@@ -113,9 +113,9 @@ public class 烟花弹 : MonoBehaviour {
 	}
 
 	void OnCollisionEnter2D(Collision2D co) {
-		string a = co.gameObject.tag;
+		string 碰撞物 = co.gameObject.tag;
 		// Non-warheads stop on any hit; warheads stop only on the two tagged projectiles.
-		if (!弹头 || (a == "激光波" || a == "彩虹弹")) {
+		if (!弹头 || (碰撞物 == "激光波" || 碰撞物 == "彩虹弹")) {
 			CancelInvoke ();
 			碰撞器.enabled = false;
 			贴图.enabled = false;
